@@ -7,7 +7,7 @@ using UnityEngine;
 public class loadGameBg : MonoBehaviour {
 	CarGameplay carGameplay;
 	public GameObject[] a,b,c,d,e;
-	GameObject[] tt;
+	GameObject[] prefabs;
 	public GameObject[] trackpathNumber;	
 	/// <summary>
 	/// Each code reads letter_prefab_marker_station_crossing_speed, with an optional last field.
@@ -174,24 +174,24 @@ public class loadGameBg : MonoBehaviour {
 			for(int i=0;i<trackT[carGameplay.currentlevel-1].Length;i++)
 		{
 			GameObject clone;
-			string n=trackT[carGameplay.currentlevel-1][i];
-			string[] spp=n.Split('_');
+			string code=trackT[carGameplay.currentlevel-1][i];
+			string[] spp=code.Split('_');
 			// Any letter other than a to d falls through to the e group, both here and for the
 			// prefab array.
 			int type=spp[0]=="a"?0:spp[0]=="b"?1:spp[0]=="c"?2:spp[0]=="d"?3:4;
-			tt=spp[0]=="a"?a:spp[0]=="b"?b:spp[0]=="c"?c:spp[0]=="d"?d:e;
+			prefabs=spp[0]=="a"?a:spp[0]=="b"?b:spp[0]=="c"?c:spp[0]=="d"?d:e;
 			// The second field indexes the prefab array and the third picks a child of the marker
 			// root, whose position and rotation the clone takes.
-			clone=Instantiate(tt[int.Parse(spp[1])],trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.position,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.rotation);
+			clone=Instantiate(prefabs[int.Parse(spp[1])],trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.position,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.rotation);
 			// X scale is made positive so a mirrored marker does not mirror the clone; y and z are
 			// copied as they are.
-			Vector3 s=new Vector3(Mathf.Abs(trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.x)
+			Vector3 scale=new Vector3(Mathf.Abs(trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.x)
 				,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.y,
 				trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.z);
 			// The clone takes the marker's name, because the markers themselves are destroyed
 			// after the loop.
 			clone.name=trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).gameObject.name;
-			clone.transform.localScale=s;
+			clone.transform.localScale=scale;
 			
 			Stoper st=clone.GetComponent<Stoper>();
 			
