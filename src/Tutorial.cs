@@ -8,7 +8,7 @@ public class Tutorial : MonoBehaviour {
 	public GameObject msg_bar;
 	public UnityEngine.UI.Text msg;
 	public GameObject bttn;
-	int i;
+	int step;
 	public UnityEngine.UI.Button[] buttns;
 	public UnityEngine.UI.Slider slider;
 	private CarGameplay _cargameplay;
@@ -16,7 +16,7 @@ public class Tutorial : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		level=PlayerPrefs.GetInt("CurrentLevel");
-		i=0;
+		step=0;
 		// Only level 1 locks the controls and runs the tutorial.
 		if(level==1)
 		{
@@ -45,22 +45,22 @@ public class Tutorial : MonoBehaviour {
 		buttns[0].interactable=true;
 }
 	public void next(){
-		i++;
+		step++;
 		// Each call advances one step. The third call ends the tutorial, and later calls do
 		// nothing.
-		if(i==1)
+		if(step==1)
 		{
 			pointer[1].SetActive(false);
 			pointer[2].SetActive(true);
 			msg.text="Total number of Station Parkings left to reached";
 		}
-		else if(i==2)
+		else if(step==2)
 		{
 			pointer[2].SetActive(false);
 			pointer[3].SetActive(true);
 			msg.text="Keep an eye on speed to avoid collisions";
 		}
-		else if(i==3)
+		else if(step==3)
 		{
 			deactivate();
 		}
