@@ -182,12 +182,12 @@ public class loadGameBg : MonoBehaviour {
 			prefabs=spp[0]=="a"?a:spp[0]=="b"?b:spp[0]=="c"?c:spp[0]=="d"?d:e;
 			// The second field indexes the prefab array and the third picks a child of the marker
 			// root, whose position and rotation the clone takes.
-			clone=Instantiate(prefabs[int.Parse(spp[1])],trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.position,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.rotation);
+			clone=Instantiate(prefabs[int.Parse(spp[1])],trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).position,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).rotation);
 			// X scale is made positive so a mirrored marker does not mirror the clone; y and z are
 			// copied as they are.
-			Vector3 scale=new Vector3(Mathf.Abs(trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.x)
-				,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.y,
-				trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).transform.localScale.z);
+			Vector3 scale=new Vector3(Mathf.Abs(trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).localScale.x)
+				,trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).localScale.y,
+				trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).localScale.z);
 			// The clone takes the marker's name, because the markers themselves are destroyed
 			// after the loop.
 			clone.name=trackpathNumber[type].transform.GetChild(int.Parse(spp[2])).gameObject.name;
@@ -197,9 +197,9 @@ public class loadGameBg : MonoBehaviour {
 			
 			// A lowercase field leaves the feature off, so in "d_0_16_st_rc_sp_60" the 60 is never
 			// read.
-			st.stoper=spp[3]=="ST"?true:false;
-			st.RoadCrossing=spp[4]=="RC"?true:false;
-			st.speedLimit=spp[5]=="SP"?true:false;
+			st.stoper=spp[3]=="ST";
+			st.RoadCrossing=spp[4]=="RC";
+			st.speedLimit=spp[5]=="SP";
 			// For c and e pieces the seventh field is a direction, so a speed value is never read
 			// for them even when "SP" is set.
 			if(spp[0]=="c"||spp[0]=="e")
