@@ -206,12 +206,12 @@ public class loadGameBg : MonoBehaviour {
 			{
 				// Matching is case-sensitive: uppercase "RR" selects LL, and any unlisted value,
 				// such as "RL", gives RII.
-				clone.GetComponent<Stoper>().trainDrive=spp[6]=="fl"?DriveType.FL:spp[6]=="fr"?DriveType.FR:spp[6]=="rl"
+				st.trainDrive=spp[6]=="fl"?DriveType.FL:spp[6]=="fr"?DriveType.FR:spp[6]=="rl"
 				?DriveType.RL:spp[6]=="rr"?DriveType.RR:spp[6]=="RR"?DriveType.LL:DriveType.RII;
 				if(spp[0]=="c")
-					clone.GetComponent<Stoper>().dualCurve=true; 
+					st.dualCurve=true; 
 				else
-					clone.GetComponent<Stoper>().dualCurve=false;
+					st.dualCurve=false;
 			}
 			else
 			{
