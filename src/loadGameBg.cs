@@ -163,7 +163,7 @@ public class loadGameBg : MonoBehaviour {
 		},
 		new string[]{"","","","","","","","","","","","","","",""}
 			
-	};// first indexing is for loading levels  ,second is for track to load current level
+	};
 
 
 	public void loadTrack()
